@@ -1,0 +1,7 @@
+namespace NinjaTrader.NinjaScript.DrawingTools
+{
+	public class TrendLevel : PriceLevel
+	{
+		public TrendLevel() {}
+	}
+}
