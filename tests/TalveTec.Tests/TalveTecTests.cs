@@ -70,6 +70,24 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN.Tests
 		}
 
 		[Fact]
+		public void PaintBarsDrawsAMomSignalOpenOffsetTicksBelowTheOpenAndRemovesItWhenPriceFallsBack()
+		{
+			TalveTec script = AfterTenFlatBars();
+			script.OpenOffset = 3;
+			script.TickSize = 0.25;
+			AddBar(script, 100, 101);
+			AddBar(script, 101, 100.5, 101.5);
+			DrawnObject triangle = script.DrawObjects["up11"];
+			DrawnObject label = script.DrawObjects["Mom11"];
+			Assert.Equal(("TriangleUp", 100.25), (triangle.Kind, triangle.Price));
+			Assert.Equal(("mom", 99.75), (label.Text, label.Price));
+			Assert.All(new[] { triangle.Brush, label.Brush, script.BarBrushes[0], script.CandleOutlineBrushes[0] }, brush => Assert.Same(Brushes.Purple, brush));
+			script.Update(100.5, false);
+			Assert.Empty(script.DrawObjects);
+			Assert.Null(script.BarBrushes[0]);
+		}
+
+		[Fact]
 		public void SettingsNeverGoBelowOne()
 		{
 			var script = new TalveTec { OpenOffset = 0, Trend = -3, RangeReversalSize = 0 };

@@ -88,6 +88,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				case 0:
 				{		
 					MomentumTrade() ;
+					PaintBars() ;
 					break ; 
 				}
 			}
@@ -181,6 +182,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				}
 			}
 			dOpenPrice = Open[0] ;
+			dOpen = Open[0] ;
 			bBrokeOpen = false ;
 			bBrokeOpenPrice = false;
 			nCurrentBar = CurrentBar ;
