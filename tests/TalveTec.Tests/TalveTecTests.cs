@@ -67,6 +67,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN.Tests
 			Assert.Same(Brushes.Purple, afterLow.BarBrushes[0]);
 			afterLow.Update(100.5, false);
 			Assert.Null(afterLow.BarBrushes[0]);
+
+			TalveTec afterMiddle = AfterTenFlatBars();
+			AddBar(afterMiddle, 100, 101);
+			AddBar(afterMiddle, 101, 102, 100.5, 101);
+			AddBar(afterMiddle, 101, 100.5, 101.5);
+			Assert.Null(afterMiddle.BarBrushes[0]);
 		}
 
 		[Fact]

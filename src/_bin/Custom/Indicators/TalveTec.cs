@@ -150,6 +150,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					bGreenBar1		= false;
 					bRedBar1		= true;										
 				}
+				else
+				{
+					bGreenBar1		= false;
+					bRedBar1		= false;
+				}
 				if (Close[1] > Close[2])
 				{
 					bGreenBar2			= true;					
